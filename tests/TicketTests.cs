@@ -4,6 +4,9 @@ using System.Linq;
 using Xunit;
 
 public class TicketTests {
+	// Each card type and where the selector shows it.
+	public static TheoryData<int, float, float> Cards = new TheoryData<int, float, float> { { 0, 278, 138 }, { 1, 682, 138 }, { 2, 278, 402 } };
+
 	// Makes the payout at index win certain for the card type, or, with -1, makes every payout impossible.
 	static void Fix(int type, int win) {
 		var payouts = LotteryController.Instance.ticketInfo[type].payouts;
@@ -12,9 +15,7 @@ public class TicketTests {
 	}
 
 	[Theory]
-	[InlineData(0, 278, 138)]
-	[InlineData(1, 682, 138)]
-	[InlineData(2, 278, 402)]
+	[MemberData(nameof(Cards))]
 	public void AScratchedCardSettlesCreditsItsWinAndGoesBackToTheSelector(int type, float x, float y) {
 		LotteryController lottery = Play.Start();
 		Fix(type, 2);
@@ -36,9 +37,7 @@ public class TicketTests {
 	}
 
 	[Theory]
-	[InlineData(0, 278, 138)]
-	[InlineData(1, 682, 138)]
-	[InlineData(2, 278, 402)]
+	[MemberData(nameof(Cards))]
 	public void EveryDealKeepsItsCardsRules(int type, float x, float y) {
 		LotteryController lottery = Play.Start();
 		lottery.ticketsLeft = 100;
