@@ -91,12 +91,12 @@ public class TicketSelector : MonoBehaviour {
 			LotteryController.Instance.ShowTicketStore();
 		}
 		GUI.contentColor = Color.black;
-		GUI.color = Color.black;
-		// This full-screen button is drawn last and uses up clicks anywhere else on the screen.
+		GUI.color = new Color(0, 0, 0, 0);
+		// This full-screen button is drawn last, unseen, and uses up clicks anywhere else on the screen.
 		if (GUI.Button(new Rect(0f,0f,Screen.width,Screen.height)," ")) {
 			Event.current.Use();
 		}
-		GUI.color = Color.black;
+		GUI.color = new Color(1, 1, 1, 1);
 	}
 	
 	public void Show () {

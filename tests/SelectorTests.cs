@@ -9,6 +9,8 @@ public class SelectorTests {
 		Assert.Equal(3, Player.screen.Count(l => l.StartsWith("Box") && l.EndsWith("<b>Cost: 1 Ticket</b>")));
 		Assert.Single(Player.screen, l => l.StartsWith("Box") && l.EndsWith("<b>Cost: 2 Ticket</b>s"));
 		Assert.Contains("Button (288,554,384,80)  10 Tickets Left. Get More? ", Player.screen);
+		// The click catcher over the whole screen is not seen.
+		Assert.DoesNotContain("Button (0,0,960,640)  ", Player.screen);
 	}
 
 	[Fact]
