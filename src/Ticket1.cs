@@ -49,10 +49,9 @@ public class Ticket1 : TicketBase {
 
 		//shuffle the array
 		System.Random rand = new System.Random();
-		// Swaps use rand.Next(0, i), which excludes i, so no cell is ever swapped with itself; at
-		// i = 0 Next(0, 0) returns 0.
+		// Swaps use rand.Next(0, i + 1), which includes i, so every order of the cells is equally likely.
 		for (int i = 8; i >= 0; i --) {
-			int k = rand.Next(0, i);
+			int k = rand.Next(0, i + 1);
 			int temp = grids[i];
 			grids[i] = grids[k];
 			grids[k] = temp;

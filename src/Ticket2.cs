@@ -166,13 +166,12 @@ public class Ticket2 : TicketBase {
 	}
 
 	/// <summary>
-	/// Checks only rows before index; any value equal to amountWon is always rejected once at least
-	/// one earlier row exists.
+	/// Rejects a value equal to amountWon or to the prize of a row before index.
 	/// </summary>
 	private bool PrizeUsed(int value, int index) {
 		for (int i = 0; i < 5; i++) {
 			if (index == i) {
-				return false;
+				return value == amountWon;
 			}
 			if (boxValue[i * 3 + 2] == value || value == amountWon) {
 				return true;

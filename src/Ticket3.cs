@@ -239,7 +239,7 @@ public class Ticket3 : TicketBase {
 	private bool PrizeUsed(int value, int index) {
 		for (int i = 10; i < 17; i++) {
 			if (index == i) {
-				return false;
+				return value == amountWon;
 			}
 			if (boxValue[i] == value || value == amountWon) {
 				return true;
