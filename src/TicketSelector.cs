@@ -19,11 +19,11 @@ public class TicketSelector : MonoBehaviour {
 		// Below a 3:2 aspect the layout is scaled by width against 960, otherwise by height
 		// against 640, so the whole grid always fits. For example, 1024x768 gives a ratio of
 		// 1024/960 ≈ 1.067 and tickets 409.6 wide.
-		float oriRatio = (float)Screen.width/(float)Screen.height;
-		if (oriRatio < 1.5f) {
-			ratio = (float)Screen.width/960f;
+		float aspectRatio = (float)Screen.width/Screen.height;
+		if (aspectRatio < 1.5f) {
+			ratio = Screen.width/960f;
 		} else {
-			ratio = (float)Screen.height/640f;
+			ratio = Screen.height/640f;
 		}
 		
 		ticketRect = new Rect[4];
