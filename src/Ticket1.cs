@@ -108,7 +108,7 @@ public class Ticket1 : TicketBase {
 	protected override void GetCompletionPoints() {
 		float width = scratchEdit.width / 3;
 		float height = scratchEdit.height / 3;
-		float xOffset = width / (8);
+		float xOffset = width / 8;
 		float yOffset = height / (3 + 1);
 		
 		completionPoints.Clear();

@@ -122,7 +122,7 @@ public class Ticket2 : TicketBase {
 	protected override void GetCompletionPoints() {
 		float width = scratchEdit.width / 4;
 		float height = scratchEdit.height / 5;
-		float xOffset = width / (8);
+		float xOffset = width / 8;
 		float yOffset = height / (3 + 1);
 		
 		completionPoints.Clear();

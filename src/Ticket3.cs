@@ -159,7 +159,7 @@ public class Ticket3 : TicketBase {
 
 	protected override void GetCompletionPoints() {
 		float width = scratchEdit.width / 7;
-		float xOffset = width / (8);
+		float xOffset = width / 8;
 		float yOffset = 20;
 		
 		completionPoints.Clear();
