@@ -4,8 +4,6 @@ public class MenuSample : MonoBehaviour {
     static Rect windowRect;
     TicketSelector lottery;
 
-    public MenuSample() { }
-
     void Start() {
         windowRect = new Rect(20, Screen.height - 70, 120, 50);
         lottery = GameObject.Find("TicketSelector").GetComponent<TicketSelector>();

@@ -8,8 +8,6 @@ public class Ticket1 : TicketBase {
 
 	private int[] boxValue;
 
-	public Ticket1() { }
-
 	void Awake() {
 		SetPayoutValues();
 		enabled = false;

@@ -11,8 +11,6 @@ public class Ticket2 : TicketBase {
 	private int[] boxValue;
 	private int winningRow;
 
-	public Ticket2() {}
-	
 	void Awake() {
 		SetPayoutValues();
 		enabled = false;

@@ -16,8 +16,6 @@ public class Ticket3 : TicketBase {
 	private float topWidth = 0;
 	private float sectionHeight = 0;
 
-	public Ticket3() {}
-	
 	void Awake() {
 		SetPayoutValues();
 		enabled = false;
