@@ -8,8 +8,8 @@ public class Ticket3 : TicketBase {
 	public Texture[] symbols;
 
 	private int[] boxValue;
-	private int winningBox1;
-	private int winningBox2;
+	private int winningPlayerBox;
+	private int winningDealerBox;
 
 	private float xOffset = 0;
 	private float yOffset = 0;
@@ -57,9 +57,9 @@ public class Ticket3 : TicketBase {
 		}
 
 		System.Random rand = new System.Random();
-		winningBox2 = rand.Next(0, 3);
-		// winningBox1 is 3 to 9, one of the player's numbers.
-		winningBox1 = rand.Next(0, 7) + 3;
+		winningDealerBox = rand.Next(0, 3);
+		// winningPlayerBox is 3 to 9, one of the player's numbers.
+		winningPlayerBox = rand.Next(0, 7) + 3;
 		// Numbers range 1 to 49, since Next's upper bound is exclusive.
 		int dealerValue = rand.Next(1, 50);
 		if (winIndex >= 0) {
@@ -69,7 +69,7 @@ public class Ticket3 : TicketBase {
 		for (int i = 0; i < 3; i++) {
 			// On a win one dealer cell and one player cell both hold dealerValue; all other cells
 			// avoid dealerValue, so that is the only match.
-			if (amountWon > 0 && i == winningBox2) {
+			if (amountWon > 0 && i == winningDealerBox) {
 				boxValue[i] = dealerValue;
 			}
 			else {
@@ -82,7 +82,7 @@ public class Ticket3 : TicketBase {
 		}
 
 		for (int i = 3; i < 10; i++) {
-			if(amountWon > 0 && i == winningBox1) {
+			if(amountWon > 0 && i == winningPlayerBox) {
 				boxValue[i] = dealerValue;
 				boxValue[i + 7] = amountWon;
 			}
@@ -112,7 +112,7 @@ public class Ticket3 : TicketBase {
 		Rect symbol = new Rect(scratchRect.x + xOffset, scratchRect.y, width, sectionHeight);
 
 		for(int i = 0; i < 3; i++) {
-			if (amountWon > 0 && i == winningBox2) {
+			if (amountWon > 0 && i == winningDealerBox) {
 				GUI.color = new Color(1, 1, 1, boxAlpha);
 				GUI.Label(symbol, winBox, style);
 				GUI.color = new Color(1, 1, 1, 1);
@@ -128,7 +128,7 @@ public class Ticket3 : TicketBase {
 
 		Rect symbol2 = new Rect(scratchRect.x, scratchRect.y + yOffset, width, sectionHeight);
 		for(int i = 3; i < 10; i++) {
-			if (amountWon > 0 && i == winningBox1) {
+			if (amountWon > 0 && i == winningPlayerBox) {
 				GUI.color = new Color(1, 1, 1, boxAlpha);
 				GUI.Label(symbol2, winBox, style);
 				GUI.color = new Color(1, 1, 1, 1);
@@ -171,7 +171,7 @@ public class Ticket3 : TicketBase {
 			for(int j = 1; j <= 3; j++) {
 				// On a win only the winning player cell and, in the second loop, the winning
 				// dealer cell get points.
-				if (amountWon > 0 && i + 3 != winningBox1) {
+				if (amountWon > 0 && i + 3 != winningPlayerBox) {
 					continue;
 				}
 
@@ -193,7 +193,7 @@ public class Ticket3 : TicketBase {
 
 		for (int i = 0; i < 3; i++) {
 			for(int j = 1; j <= 3; j++) {
-				if (amountWon > 0 && i != winningBox2) {
+				if (amountWon > 0 && i != winningDealerBox) {
 					continue;
 				}
 
