@@ -1,11 +1,11 @@
 using UnityEngine;
 
 public class MenuSample : MonoBehaviour {
-    static Rect windowRect;
+    static Rect returnButtonRect;
     TicketSelector lottery;
 
     void Start() {
-        windowRect = new Rect(20, Screen.height - 70, 120, 50);
+        returnButtonRect = new Rect(20, Screen.height - 70, 120, 50);
         lottery = GameObject.Find("TicketSelector").GetComponent<TicketSelector>();
     }
 
@@ -19,7 +19,7 @@ public class MenuSample : MonoBehaviour {
         if (!lottery.disabled)
             return;
 
-        if (GUI.Button(windowRect, "Return")) {
+        if (GUI.Button(returnButtonRect, "Return")) {
             Application.LoadLevel("CaptainStreasure20line");
         }
     }
